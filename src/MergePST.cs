@@ -587,9 +587,9 @@ namespace PSTMerge
                             {
                                 i++;
 
-                                // i is raised before this check, so the free edition copies items
-                                // 1 to 20 of each folder and stops on the 21st.
-                                if (SoftwaeType == "Free" && i > 20)
+                                // i is raised before this check, so the evaluation version copies
+                                // items 1 to 20 of each folder and stops on the 21st.
+                                if (SoftwaeType == "Evalution Version" && i > 20)
                                 {
                                     break;
                                 }
@@ -779,9 +779,9 @@ namespace PSTMerge
         /// <returns></returns>
         private RDOFolder CreateNestedFolder(RDOFolder rootFolder, string path, string mclass)
         {
-            // The path is split on backslashes, so every level must already be cleaned by
-            // ToFileName; a backslash left inside a folder name would make an extra nesting level.
-            var folderList = path.Split(new char[] { '\\' });
+            // The path is split on backslashes and on Path.Combine's separator, so every level must
+            // already be cleaned by ToFileName; one left inside a folder name would make an extra level.
+            var folderList = path.Split(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
 
             RDOFolder folder = rootFolder;
             // Folder type number for the new folder, chosen from the source folder's default
