@@ -116,12 +116,9 @@ namespace PSTMerge.Tests
 		{
 			var form = new Form1();
 			Ui.Call(form, "AddFiles", dir);
-			var rows = Ui.Get<ListView>(form, "listView1");
-			// The worker reads the rows through Invoke, which needs the window that Form1 has when shown.
-			rows.Handle.ToString();
 			var merge = new MergePST
 			{
-				listView = rows,
+				listView = Ui.InputList(form),
 				sOption = option,
 				OutPath = outPath,
 				Dublicate = duplicate,

@@ -74,6 +74,15 @@ namespace PSTMerge.Tests
 			};
 		}
 
+		// Form1's input list, with the window that it has once Form1 is shown: MergePST reads it
+		// through Invoke, and a selection needs it.
+		public static ListView InputList(Form1 form)
+		{
+			var list = Get<ListView>(form, "listView1");
+			list.Handle.ToString();
+			return list;
+		}
+
 		public static T Get<T>(object owner, string field)
 		{
 			return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
