@@ -24,6 +24,7 @@ namespace SoftwareActivation
 		{
 			label1 = new Label();
 			btn_ok = new Button();
+			label1.AutoSize = true;
 			label1.Location = new Point(12, 15);
 			label1.Name = "label1";
 			label1.Size = new Size(220, 13);

@@ -34,10 +34,12 @@ namespace PSTMerge
 			txt_Email = new TextBox();
 			txt_Serial = new TextBox();
 			btn_activate = new Button();
+			label1.AutoSize = true;
 			label1.Location = new Point(12, 15);
 			label1.Name = "label1";
 			label1.Size = new Size(60, 13);
 			label1.Text = "E-mail";
+			label2.AutoSize = true;
 			label2.Location = new Point(12, 45);
 			label2.Name = "label2";
 			label2.Size = new Size(60, 13);
