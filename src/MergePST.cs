@@ -542,12 +542,12 @@ namespace PSTMerge
                             ignoreDeletedItems_Option = true;
                         }
                     }
-                    // In mode 2, folders whose default class is not IPF.Note are skipped and
-                    // IPF.Note folders are copied. This overrides the Deleted Items choice made
+                    // In mode 2, folders whose default message class is not IPM.Note are skipped
+                    // and mail folders are copied. This overrides the Deleted Items choice made
                     // above.
                     if (sOption == 2)
                     {
-                        if (folder.DefaultMessageClass == "IPF.Note")
+                        if (folder.DefaultMessageClass == "IPM.Note")
                         {
                             ignoreDeletedItems_Option = false;
                         }
@@ -784,37 +784,38 @@ namespace PSTMerge
             var folderList = path.Split(new char[] { '\\', System.IO.Path.DirectorySeparatorChar });
 
             RDOFolder folder = rootFolder;
-            // Folder type number for the new folder, chosen from the source folder's default
-            // message class. Any class not listed, including IPF.Note, falls back to 5.
+            // Folder type (olDefaultFolders number) for the new folder, chosen from the source
+            // folder's default message class. Any class not listed, including IPM.Note, falls back
+            // to 5, a mail folder.
             int folderType = 5;
-            if (mclass == "IPF.Contact")
+            if (mclass == "IPM.Contact")
             {
-                folderType = 6;
+                folderType = 10;
             }
-            else if (mclass == "IPF.Note")
+            else if (mclass == "IPM.Note")
             {
                 folderType = 5;
             }
 
-            else if (mclass == "IPF.Journal")
-            {
-                folderType = 9;
-            }
-            else if (mclass == "IPF.Appointment")
-            {
-                folderType = 10;
-            }
-            else if (mclass == "IPF.Task")
+            else if (mclass == "IPM.Activity")
             {
                 folderType = 11;
             }
-            else if (mclass == "IPF.StickyNote")
+            else if (mclass == "IPM.Appointment")
+            {
+                folderType = 9;
+            }
+            else if (mclass == "IPM.Task")
+            {
+                folderType = 13;
+            }
+            else if (mclass == "IPM.StickyNote")
             {
                 folderType = 12;
             }
-            else if (mclass == "IPF.Post")
+            else if (mclass == "IPM.Post")
             {
-                folderType = 13;
+                folderType = 5;
             }
             else
             {

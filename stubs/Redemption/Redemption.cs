@@ -1,7 +1,8 @@
 // Stand-in for Redemption, the COM library over Outlook's MAPI that MergePST uses (Windows only,
 // served by no registry). It holds only the members MergePST calls. A store is a plain XML file:
 // its root element is the store's root folder, each <folder> holds its <item> elements and its
-// subfolders, and each attribute of an <item> is one of that item's properties.
+// subfolders and has its container class in "class", and each attribute of an <item> is one of
+// that item's properties.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -85,9 +86,15 @@ namespace Redemption
 			get { return (string)element.Attribute("name"); }
 		}
 
+		// The class of the folder's items, from its container class: IPF.Contact gives IPM.Contact,
+		// and a journal's items are IPM.Activity.
 		public string DefaultMessageClass
 		{
-			get { return (string)element.Attribute("class") ?? "IPF.Note"; }
+			get
+			{
+				string container = (string)element.Attribute("class") ?? "IPF.Note";
+				return container == "IPF.Journal" ? "IPM.Activity" : "IPM" + container.Substring(3);
+			}
 		}
 
 		public rdoFolderKind FolderKind
@@ -104,11 +111,11 @@ namespace Redemption
 
 	public class RDOFolders : IEnumerable
 	{
-		// The default message class of a new folder, by the folder type number it is added with.
+		// The container class of a new folder, by the olDefaultFolders number it is added with.
 		private static readonly Dictionary<int, string> ClassByType = new Dictionary<int, string>
 		{
-			{ 5, "IPF.Note" }, { 6, "IPF.Contact" }, { 9, "IPF.Journal" }, { 10, "IPF.Appointment" },
-			{ 11, "IPF.Task" }, { 12, "IPF.StickyNote" }, { 13, "IPF.Post" }
+			{ 5, "IPF.Note" }, { 9, "IPF.Appointment" }, { 10, "IPF.Contact" }, { 11, "IPF.Journal" },
+			{ 12, "IPF.StickyNote" }, { 13, "IPF.Task" }
 		};
 
 		private readonly XElement parent;

@@ -28,11 +28,14 @@ namespace PSTMerge.Tests
 		public void TwoSourcesMergeIntoOneNestedTree()
 		{
 			Source("a.pst", "<folder name='Inbox'>" + Mail("a1") + "<folder name='Projects'>" + Mail("a2") + "</folder></folder>");
-			Source("b.pst", "<folder name='Inbox'>" + Mail("b1") + "</folder>");
+			Source("b.pst", "<folder name='Inbox'>" + Mail("b1") + "</folder><folder name='Contacts' class='IPF.Contact'>" + Mail("c1")
+				+ "</folder><folder name='Calendar' class='IPF.Appointment'>" + Mail("e1") + "</folder>");
 			RDOFolder root = Merge(0);
 			Assert.Equal(new[] { "Personal Folders" }, Names(root));
 			Assert.Equal(new[] { "a1", "b1" }, Subjects(Folder(root, "Personal Folders/Inbox")));
 			Assert.Equal(new[] { "a2" }, Subjects(Folder(root, "Personal Folders/Inbox/Projects")));
+			Assert.Equal("IPM.Contact", Folder(root, "Personal Folders/Contacts").DefaultMessageClass);
+			Assert.Equal("IPM.Appointment", Folder(root, "Personal Folders/Calendar").DefaultMessageClass);
 		}
 
 		[Fact]
