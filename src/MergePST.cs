@@ -259,6 +259,7 @@ namespace PSTMerge
             this.Name = TextResources.StringLookup.PPDNb8a77P(6632);
             this.Text = TextResources.StringLookup.PPDNb8a77P(6652);
             this.Load += new System.EventHandler(this.Workcompleted);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MergePST_FormClosed);
             this.grpProgress.ResumeLayout(false);
             this.grpProgress.PerformLayout();
             this.ResumeLayout(false);
@@ -284,6 +285,21 @@ namespace PSTMerge
             }
 
             this.Close();
+        }
+
+        /// <summary>
+        /// However the window is closed, the worker is stopped as Cancel stops it, so it does not go
+        /// on invoking on the closed window's controls
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void MergePST_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (workerThread != null)
+            {
+                workerThread.Abort();
+                threadStart = null;
+            }
         }
 
         /// <summary>
@@ -340,6 +356,9 @@ namespace PSTMerge
             }
             catch (Exception ex)
             {
+                // Without the output store nothing can be copied, so the run ends here.
+                MessageBox.Show(ex.Message);
+                return;
             }
 
             lblDestFile.Invoke(new MethodInvoker(delegate
@@ -441,9 +460,10 @@ namespace PSTMerge
             // for open source path
             try
             {
+                // The same fields are reused for each source, so the previous store is dropped
+                // first. If logon fails, sourceStore stays null and the error is shown.
+                sourceStore = null;
                 sourceSession = new RDOSessionClass();
-                // The same fields are reused for each source. If logon fails, sourceStore still
-                // holds the previous source's store.
                 sourceStore = sourceSession.LogonPstStore(sourcePath, 2, "pelvetix", "", 0);
             }
             catch (Exception ex) { }

@@ -26,7 +26,7 @@ namespace Redemption
 
 		public bool LoggedOn { get; private set; }
 
-		// Opens the store file at path, or starts a new one whose root folder is named displayName.
+		// Opens the store file at path, or creates a new one whose root folder is named displayName.
 		public RDOPstStore LogonPstStore(string path, int format, string displayName, string password, int encryption)
 		{
 			password = password ?? "";
@@ -45,6 +45,7 @@ namespace Redemption
 				{
 					document.Root.SetAttributeValue("password", password);
 				}
+				document.Save(path);
 			}
 			storePath = path;
 			LoggedOn = true;

@@ -95,6 +95,23 @@ namespace PSTMerge.Tests
 			Assert.Empty(Rows());
 		}
 
+		[Fact]
+		public void ClosingSearchMidWalkStopsTheWalk()
+		{
+			for (int i = 0; i < 2000; i++)
+				File.WriteAllText(Path.Combine(dir, i + ".txt"), "");
+			Thread walk = null;
+			Ui.Drive(() => Ui.Call(form, "clklblsearch", null, EventArgs.Empty),
+				Ui.On<Search>(s =>
+				{
+					Ui.Get<TextBox>(s, "folderTextBox").Text = dir;
+					Ui.Get<Button>(s, "searchButton").PerformClick();
+				}),
+				Ui.On<Search>(s => { walk = Ui.Get<Thread>(s, "searchThread"); s.Close(); }, s => Ui.Get<Label>(s, "statusLabel").Text.StartsWith(dir)));
+			walk.Join(10000);
+			Assert.True(walk.ThreadState.HasFlag(ThreadState.AbortRequested));
+		}
+
 		private static bool Ended(Search search)
 		{
 			var walk = Ui.Get<Thread>(search, "searchThread");

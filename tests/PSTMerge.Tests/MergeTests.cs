@@ -83,6 +83,44 @@ namespace PSTMerge.Tests
 		}
 
 		[Fact]
+		public void ASourceThatFailsToOpenIsReportedAndTheOneBeforeIsNotCopiedAgain()
+		{
+			Source("a.pst", "<folder name='Inbox'>" + Mail("a1") + "</folder>");
+			string later = Path.Combine(dir, "later");
+			Directory.CreateDirectory(later);
+			File.WriteAllText(Path.Combine(later, "b.pst"), "not a store");
+			Run(Prepare(0, later: later), 2);
+			Assert.Equal(new[] { "a1" }, Subjects(Folder(Output(), "Personal Folders/Inbox")));
+		}
+
+		[Fact]
+		public void AnOutputThatCannotBeOpenedEndsTheRunWithItsErrorAndIsNotReportedCompleted()
+		{
+			Source("a.pst", "<folder name='Inbox'>" + Mail("a1") + "</folder>");
+			Source("b.pst", "");
+			// output.pst of an earlier run, made with a password that this run does not give
+			File.WriteAllText(Path.Combine(outPath, "output.pst"), "<folder name='Personal Folders' password='old' />");
+			MergePST merge = Prepare(0);
+			Run(merge);
+			Assert.NotEqual("Completed!!!", Ui.Get<Label>(merge, "lblStatus").Text);
+		}
+
+		[Fact]
+		public void ClosingTheWindowMidMergeStopsTheWorker()
+		{
+			Source("a.pst", "<folder name='Inbox'>" + string.Concat(Enumerable.Range(0, 3000).Select(i => Mail("m" + i))) + "</folder>");
+			Source("b.pst", "");
+			MergePST merge = Prepare(0);
+			Ui.Drive(() => merge.ShowDialog(), Ui.On<MergePST>(m => m.Close(), m => Ui.Get<Label>(m, "lblStatus").Text != ""));
+			var worker = Ui.Get<Thread>(merge, "workerThread");
+			// The worker may answer the abort with a message box of its own before it ends.
+			var answer = Ui.Box();
+			for (int i = 0; i < 100 && !worker.Join(100); i++)
+				answer()?.Invoke();
+			Assert.True(worker.ThreadState.HasFlag(ThreadState.AbortRequested));
+		}
+
+		[Fact]
 		public void StartChecksShowAMessageAndOpenNoMergeWindow()
 		{
 			var form = new Form1();
@@ -113,13 +151,15 @@ namespace PSTMerge.Tests
 			return "<item MessageClass='IPM.Note' Subject='" + subject + "' SenderName='" + sender + "' SentOn='2026-01-05T09:00:00' />";
 		}
 
-		// Lists the test folder's sources as Form1 does, runs MergePST with the properties that
-		// StartProcess sets, and opens output.pst.
-		private RDOFolder Merge(int option, bool duplicate = false, bool ignoreDeleted = false, string softType = "Full Version")
+		// Lists the test folder's sources as Form1 does, then those of later, and makes MergePST with
+		// the properties that StartProcess sets.
+		private MergePST Prepare(int option, bool duplicate = false, bool ignoreDeleted = false, string softType = "Full Version", string later = null)
 		{
 			var form = new Form1();
 			Ui.Call(form, "AddFiles", dir);
-			var merge = new MergePST
+			if (later != null)
+				Ui.Call(form, "AddFiles", later);
+			return new MergePST
 			{
 				listView = Ui.InputList(form),
 				sOption = option,
@@ -130,9 +170,23 @@ namespace PSTMerge.Tests
 				IgnoreDeletedItems = ignoreDeleted,
 				SoftwaeType = softType
 			};
-			Ui.Drive(() => merge.ShowDialog(),
-				Ui.Box(),
-				Ui.On<MergePST>(m => m.Close(), m => !Ui.Get<Thread>(m, "workerThread").IsAlive));
+		}
+
+		// Runs the merge, answers its message boxes, and closes the window once the worker has ended.
+		private static void Run(MergePST merge, int boxes = 1)
+		{
+			Ui.Drive(() => merge.ShowDialog(), Enumerable.Repeat(Ui.Box(), boxes)
+				.Append(Ui.On<MergePST>(m => m.Close(), m => !Ui.Get<Thread>(m, "workerThread").IsAlive)).ToArray());
+		}
+
+		private RDOFolder Merge(int option, bool duplicate = false, bool ignoreDeleted = false, string softType = "Full Version")
+		{
+			Run(Prepare(option, duplicate, ignoreDeleted, softType));
+			return Output();
+		}
+
+		private RDOFolder Output()
+		{
 			return new RDOSessionClass().LogonPstStore(Path.Combine(outPath, "output.pst"), 2, "", "", 0).IPMRootFolder;
 		}
 
