@@ -147,7 +147,7 @@ namespace PSTMerge
 			{
 				cnt++;
 				var strExt = fi.Extension;
-				if (strExt == ".pst")
+				if (string.Equals(strExt, ".pst", StringComparison.OrdinalIgnoreCase))
 				{
 					FileInfo fi2 = new FileInfo(fi.FullName);
 					long size = fi2.Length;
@@ -376,8 +376,9 @@ namespace PSTMerge
 								listView1.Items.Add(itemInner);
 							}
 						}
-						catch (Exception)
+						catch (Exception ex)
 						{
+							MessageBox.Show(ex.Message);
 						}
 					}
 				}
