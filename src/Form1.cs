@@ -29,15 +29,15 @@ namespace PSTMerge
 		private Button button2;
 		private Button button3;
 		private GroupBox groupBox1;
-		private ColumnHeader header;
-		private ColumnHeader size;
-		private ColumnHeader path;
+		private ColumnHeader fileColumnHeader;
+		private ColumnHeader nameColumnHeader;
+		private ColumnHeader sizeColumnHeader;
 		private RadioButton rd2;
 		private RadioButton rd1;
 		private RadioButton rd3;
 		private GroupBox groupBox2;
 		private TextBox t_outpath;
-		private Label textBox1;
+		private Label outputFolderLabel;
 		private Button b_browse;
 		private Label t_no_of_files;
 		private Label label1;
@@ -52,7 +52,7 @@ namespace PSTMerge
 		private ToolStripMenuItem activateMenu;
 		private GroupBox groupBox3;
 		private ToolStripMenuItem toolStripMenuItem3;
-		private ToolStripMenuItem aboutToolStripMenuItem;
+		private ToolStripMenuItem buyFullVersionMenu;
 		private MergePST FormPstMerge;
 		private string softType;
 		private ActivationForm FormActivationForm;
@@ -100,7 +100,7 @@ namespace PSTMerge
 				{
 					activateMenu.Text = "Full Version";
 					activateMenu.Enabled = false;
-					aboutToolStripMenuItem.Enabled = false;
+					buyFullVersionMenu.Enabled = false;
 					softType = "Full Version";
 					this.Text = "MergePst";
 				}
@@ -125,8 +125,7 @@ namespace PSTMerge
 
 		private bool DuplicateCheck(string fileName)
 		{
-			int LTcnt = 0;
-			LTcnt = listView1.Items.Count;
+			int LTcnt = listView1.Items.Count;
 			for (int i = 0; i < LTcnt; i++)
 			{
 				string currentText = listView1.Items[i].Text;
@@ -308,7 +307,7 @@ namespace PSTMerge
 			sOption = 2;
 		}
 
-		private void Checked(object sender, EventArgs e)
+		private void CheckDublicate(object sender, EventArgs e)
 		{
 			if (CBdublicate.Checked)
 			{
@@ -364,7 +363,7 @@ namespace PSTMerge
 					{
 						try
 						{
-							string filename = item.Text.ToString();
+							string filename = item.Text;
 							FileInfo fi = new FileInfo(filename);
 							long size = fi.Length;
 							bool founditem = DuplicateCheck(filename);
@@ -473,7 +472,7 @@ namespace PSTMerge
 			return sBuilder.ToString();
 		}
 
-		private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
+		private void activateMenu_Click(object sender, EventArgs e)
 		{
 			if (!(validate_software_activation()))
 			{
@@ -561,12 +560,12 @@ namespace PSTMerge
 			toolStripMenuItem2 = new ToolStripMenuItem();
 			downloadResidenzeToolStripMenuItem = new ToolStripMenuItem();
 			activateMenu = new ToolStripMenuItem();
-			aboutToolStripMenuItem = new ToolStripMenuItem();
+			buyFullVersionMenu = new ToolStripMenuItem();
 			statusStrip1 = new StatusStrip();
 			listView1 = new ListView();
-			header = new ColumnHeader();
-			size = new ColumnHeader();
-			path = new ColumnHeader();
+			fileColumnHeader = new ColumnHeader();
+			nameColumnHeader = new ColumnHeader();
+			sizeColumnHeader = new ColumnHeader();
 			button1 = new Button();
 			button2 = new Button();
 			button3 = new Button();
@@ -579,7 +578,7 @@ namespace PSTMerge
 			groupBox2 = new GroupBox();
 			b_browse = new Button();
 			t_outpath = new TextBox();
-			textBox1 = new Label();
+			outputFolderLabel = new Label();
 			t_no_of_files = new Label();
 			label1 = new Label();
 			button4 = new Button();
@@ -627,7 +626,7 @@ namespace PSTMerge
 			exitMenu.Size = new Size(160, 22);
 			exitMenu.Text = "Exit";
 			exitMenu.Click += new EventHandler(exitMenu_Click);
-			toolStripMenuItem2.DropDownItems.AddRange(new ToolStripItem[] { downloadResidenzeToolStripMenuItem, activateMenu, aboutToolStripMenuItem, toolStripMenuItem3 });
+			toolStripMenuItem2.DropDownItems.AddRange(new ToolStripItem[] { downloadResidenzeToolStripMenuItem, activateMenu, buyFullVersionMenu, toolStripMenuItem3 });
 			toolStripMenuItem2.Name = "toolStripMenuItem2";
 			toolStripMenuItem2.Size = new Size(44, 20);
 			toolStripMenuItem2.Text = "Help";
@@ -638,11 +637,11 @@ namespace PSTMerge
 			activateMenu.Name = "activateMenu";
 			activateMenu.Size = new Size(182, 22);
 			activateMenu.Text = "Activate";
-			activateMenu.Click += new EventHandler(aboutToolStripMenuItem_Click);
-			aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-			aboutToolStripMenuItem.Size = new Size(182, 22);
-			aboutToolStripMenuItem.Text = "Buy Full Version";
-			aboutToolStripMenuItem.Click += new EventHandler(fbLogo_Click);
+			activateMenu.Click += new EventHandler(activateMenu_Click);
+			buyFullVersionMenu.Name = "aboutToolStripMenuItem";
+			buyFullVersionMenu.Size = new Size(182, 22);
+			buyFullVersionMenu.Text = "Buy Full Version";
+			buyFullVersionMenu.Click += new EventHandler(fbLogo_Click);
 			statusStrip1.Location = new Point(0, 616);
 			statusStrip1.Name = "statusStrip1";
 			statusStrip1.Size = new Size(678, 22);
@@ -650,7 +649,7 @@ namespace PSTMerge
 			statusStrip1.Text = "statusStrip1";
 			listView1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			listView1.BorderStyle = BorderStyle.FixedSingle;
-			listView1.Columns.AddRange(new ColumnHeader[] { header, size, path });
+			listView1.Columns.AddRange(new ColumnHeader[] { fileColumnHeader, nameColumnHeader, sizeColumnHeader });
 			listView1.FullRowSelect = true;
 			listView1.GridLines = true;
 			listView1.Location = new Point(7, 144);
@@ -659,11 +658,11 @@ namespace PSTMerge
 			listView1.TabIndex = 3;
 			listView1.UseCompatibleStateImageBehavior = false;
 			listView1.View = View.Details;
-			header.Text = "File";
-			header.Width = 357;
-			size.Text = "Name";
-			size.Width = 162;
-			path.Text = "Size";
+			fileColumnHeader.Text = "File";
+			fileColumnHeader.Width = 357;
+			nameColumnHeader.Text = "Name";
+			nameColumnHeader.Width = 162;
+			sizeColumnHeader.Text = "Size";
 			button1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			button1.Location = new Point(298, 287);
 			button1.Name = "btn_add";
@@ -715,7 +714,7 @@ namespace PSTMerge
 			CBdublicate.TabIndex = 3;
 			CBdublicate.Text = "Remove Duplicate Mails";
 			CBdublicate.UseVisualStyleBackColor = true;
-			CBdublicate.CheckedChanged += new EventHandler(Checked);
+			CBdublicate.CheckedChanged += new EventHandler(CheckDublicate);
 			rd3.AutoSize = true;
 			rd3.Location = new Point(19, 75);
 			rd3.Name = "rd3";
@@ -766,13 +765,13 @@ namespace PSTMerge
 			t_outpath.Size = new Size(566, 20);
 			t_outpath.TabIndex = 0;
 			t_outpath.TextChanged += new EventHandler(t_outpath_TextChanged);
-			textBox1.AutoSize = true;
-			textBox1.Location = new Point(502, 466);
-			textBox1.Name = "textBox1";
-			textBox1.Size = new Size(91, 13);
-			textBox1.TabIndex = 9;
-			textBox1.Text = "Select Output folder";
-			textBox1.Visible = false;
+			outputFolderLabel.AutoSize = true;
+			outputFolderLabel.Location = new Point(502, 466);
+			outputFolderLabel.Name = "textBox1";
+			outputFolderLabel.Size = new Size(91, 13);
+			outputFolderLabel.TabIndex = 9;
+			outputFolderLabel.Text = "Select Output folder";
+			outputFolderLabel.Visible = false;
 			t_no_of_files.AutoSize = true;
 			t_no_of_files.Location = new Point(4, 116);
 			t_no_of_files.Name = "t_no_of_files";
@@ -833,7 +832,7 @@ namespace PSTMerge
 			groupBox3.TabStop = false;
 			pictureBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			pictureBox1.BorderStyle = BorderStyle.FixedSingle;
-			pictureBox1.Image = (Image)Properties.Resources.LoadAlternateBitmap();
+			pictureBox1.Image = Properties.Resources.LoadAlternateBitmap();
 			pictureBox1.Location = new Point(-1, 25);
 			pictureBox1.Name = "pictureBox1";
 			pictureBox1.Size = new Size(679, 82);
@@ -853,7 +852,7 @@ namespace PSTMerge
 			Controls.Add(button6);
 			Controls.Add(label1);
 			Controls.Add(t_no_of_files);
-			Controls.Add(textBox1);
+			Controls.Add(outputFolderLabel);
 			Controls.Add(groupBox2);
 			Controls.Add(groupBox1);
 			Controls.Add(button3);
