@@ -258,7 +258,7 @@ namespace PSTMerge
             this.MinimizeBox = false;
             this.Name = TextResources.StringLookup.PPDNb8a77P(6632);
             this.Text = TextResources.StringLookup.PPDNb8a77P(6652);
-            this.Load += new System.EventHandler(this.Workcompleted);
+            this.Load += new System.EventHandler(this.MergePST_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MergePST_FormClosed);
             this.grpProgress.ResumeLayout(false);
             this.grpProgress.PerformLayout();
@@ -307,7 +307,7 @@ namespace PSTMerge
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Workcompleted(object sender, EventArgs e)
+        private void MergePST_Load(object sender, EventArgs e)
         {
             try
             {
@@ -331,23 +331,22 @@ namespace PSTMerge
         /// </summary>
         public void CallToChildThread()
         {
-            var fileName = "";
+            var password = "";
             // The output file is always named output.pst inside OutPath.
             string destinationPath = OutPath + "\\output.pst";
             try
             {
-                fileName = "";
                 destinationSession = new RDOSessionClass();
                 if (PasswordType == true)
                 {
-                    fileName = Password;
+                    password = Password;
                 }
                 else
                 {
-                    fileName = "";
+                    password = "";
                 }
                 // job create merge single pst
-                destinationStore = destinationSession.LogonPstStore(destinationPath, 2, "pelvetix", fileName, 0);
+                destinationStore = destinationSession.LogonPstStore(destinationPath, 2, "pelvetix", password, 0);
                 // In mode 0 the root folder is set once here and shared by all sources.
                 if (sOption == 0)
                 {
@@ -390,7 +389,7 @@ namespace PSTMerge
                 // The list index is appended so two sources with the same name still get separate
                 // folders in mode 1, for example a.pst at index 2 becomes a_2.pst.
                 pstName = pstName.Replace(".pst", "");
-                pstName = pstName + "_" + (i).ToString() + ".pst";
+                pstName = pstName + "_" + i.ToString() + ".pst";
 
                 if (sOption == 1)
                 {
